@@ -100,13 +100,14 @@ public static class Program
 		{
 			foreach (var word in words.Where(w => w.Contains(':')))
 			{
-				var (verb, name) = (word.Split(':')[0], word.Split(':')[1]);
-				if (verb == "send") Engine.Send(name);
-				if (verb == "hit") Engine.Send("OnControllerColliderHit", new ControllerColliderHit { collider = GameObject.Find(name).GetComponent<Collider>(), moveDirection = watched.forward }, watched.gameObject);
-				if (verb == "enter") Engine.Send("OnTriggerEnter", new GameObject(name.Split('@')[0]).AddComponent<Collider>(), name.Contains('@') ? GameObject.Find(name.Split('@')[1]) : null);
+				var part = word.Split(':', '@');
+				if (part[0] == "send") Engine.Send(part[1]);
+				if (part[0] == "hit") Engine.Send("OnControllerColliderHit", new ControllerColliderHit { collider = GameObject.Find(part[1]).GetComponent<Collider>(), moveDirection = watched.forward }, watched.gameObject);
+				if (part[0] == "enter") Engine.Send("OnTriggerEnter", new GameObject(part[1]).AddComponent<Collider>(), part.Length > 2 ? GameObject.Find(part[2]) : null);
 			}
 		});
-		if (Where() != shown) Engine.Log(shown = Where());
+		var now = Where();
+		if (now != shown) Engine.Log(shown = now);
 	}
 
 	static string Where() => $"at {watched.position} rot {watched.localEulerAngles}";
